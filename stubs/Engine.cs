@@ -27,6 +27,10 @@ namespace UnityEngine {
 			c_levels[p_level] = p_build;
 		}
 
+		public static void RemoveLevel(int p_level){
+			c_levels.Remove(p_level);
+		}
+
 		// A prefab: an object kept out of the scene until instantiated.
 		public static GameObject Prefab(string p_name){
 			return new GameObject(p_name, false);
