@@ -198,7 +198,6 @@ public class GameTests {
 	[Fact]
 	public void InEachShapeTheAvatarArrivesInFrontOfTheSameKindOfDoorOnTheOppositeWall(){
 		string[] tmp_walls = { "north", "south", "east", "west" };
-		string[] tmp_opposite = { "south", "north", "west", "east" };
 		for(int tmp_shape = 0; tmp_shape < 9; tmp_shape++){
 			for(int tmp_wall = 0; tmp_wall < 4; tmp_wall++){
 				foreach(string tmp_kind in new[] { "shape", "colour" }){
@@ -209,9 +208,10 @@ public class GameTests {
 					Host.Command("walk " + tmp_walls[tmp_wall] + " " + tmp_kind);
 					Assert.Equal(tmp_next, Room.C_TabID);
 					Assert.Same(Manager.c_tab_mesh[tmp_shape], Room.GetComponent<MeshFilter>().mesh);
-					Room_Current tmp_room = Room;
-					GameObject tmp_door = (GameObject)typeof(Room_Current).GetProperty("C_Door_" + tmp_opposite[tmp_wall] + "_" + (tmp_kind == "shape" ? "shape" : "color")).GetValue(tmp_room);
-					AssertInFrontOf(tmp_door);
+					GameObject[] tmp_opposite = tmp_kind == "shape"
+						? new[] { Room.C_Door_south_shape, Room.C_Door_north_shape, Room.C_Door_west_shape, Room.C_Door_east_shape }
+						: new[] { Room.C_Door_south_color, Room.C_Door_north_color, Room.C_Door_west_color, Room.C_Door_east_color };
+					AssertInFrontOf(tmp_opposite[tmp_wall]);
 				}
 			}
 		}
