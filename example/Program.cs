@@ -95,8 +95,13 @@ public static class Host {
 			Console.WriteLine("No such door stands here.");
 			return;
 		}
-		tmp_manager.c_avatar.transform.position = new Vector3(tmp_door.transform.position.x, 1.05f, tmp_door.transform.position.z);
+		StepOnto(tmp_door);
 		Wait(2.5f);
+	}
+
+	// Stands the avatar on a door at standing height, without running frames.
+	public static void StepOnto(GameObject p_door){
+		Singleton<GameManager>.Instance.c_avatar.transform.position = new Vector3(p_door.transform.position.x, 1.05f, p_door.transform.position.z);
 	}
 
 	//=====[Screen]=====

@@ -68,7 +68,7 @@ namespace UnityEngine {
 
 			foreach(GameObject tmp_mover in tmp_objects){
 				CharacterController tmp_controller = tmp_mover.GetComponent<CharacterController>();
-				if(tmp_controller == null || !tmp_controller.enabled)
+				if(tmp_controller == null)
 					continue;
 				foreach(GameObject tmp_go in tmp_objects){
 					BoxCollider tmp_box = tmp_go.GetComponent<BoxCollider>();

@@ -22,11 +22,6 @@ public class GameTests {
 
 	private static GameObject Avatar { get { return Manager.c_avatar; } }
 
-	// Stands the avatar on a door, as the example's walk does, without running frames.
-	private static void StepOnto(GameObject p_door){
-		Avatar.transform.position = new Vector3(p_door.transform.position.x, 1.05f, p_door.transform.position.z);
-	}
-
 	private static bool ControlsOn(){
 		return Avatar.GetComponent<CharacterController>().enabled && Avatar.GetComponent<MouseLook>().enabled
 			&& Avatar.GetComponent<CharacterMotor>().enabled && Manager.c_main_camera.GetComponent<MouseLook>().enabled;
@@ -148,7 +143,7 @@ public class GameTests {
 		Room_Data[] tmp_data = Manager.C_Tab_rooms_data;
 		(int color, int shape)[] tmp_before = tmp_data.Select(tmp_r => (tmp_r.C_Color, tmp_r.C_Shape)).ToArray();
 		List<Door> tmp_old_doors = InScene<Door>();
-		StepOnto(Room.C_Door_north_shape);
+		Host.StepOnto(Room.C_Door_north_shape);
 		Host.Wait(0.9f);
 		Assert.False(ControlsOn());
 		Host.Wait(0.2f);
@@ -261,7 +256,7 @@ public class GameTests {
 	public void AMoveFadesInToHalfAndOutAndASecondActivateBeforeTheStartOnlyLogs(){
 		Load(1);
 		GUITexture tmp_fade = Manager.c_fade.GetComponent<GUITexture>();
-		StepOnto(Room.C_Door_north_shape);
+		Host.StepOnto(Room.C_Door_north_shape);
 		Assert.Equal(new[] { 0.5f, 0f }, FadeTrace(tmp_fade));
 
 		FadeControler tmp_controler = Manager.c_fade.GetComponent<FadeControler>();
