@@ -167,10 +167,10 @@ public class GameManager : Singleton<GameManager> {
 				room_d.Initialization(i,0,0);
 			}
 			else{
-				rand = Random.Range (0,8-i);
+				rand = Random.Range (0,listeColor.Count);
 				color = listeColor[rand];
 				listeColor.RemoveAt(rand);
-				rand = Random.Range (0,8-i);
+				rand = Random.Range (0,listeShape.Count);
 				shape = listeShape[rand];
 				listeShape.RemoveAt(rand);
 				room_d = new Room_Data();

@@ -55,6 +55,15 @@ public class GameTests {
 		Assert.Equal(new[] { 1, 7, 5, 3 }, new[] { tmp_start.C_ID_exit_north, tmp_start.C_ID_exit_south, tmp_start.C_ID_exit_east, tmp_start.C_ID_exit_west });
 		Assert.Equal(new[] { 1, 7, 5, 3 }, new[] { Room.C_ID_exit_north, Room.C_ID_exit_south, Room.C_ID_exit_east, Room.C_ID_exit_west });
 		Assert.Equal(8, InScene<Door>().Count);
+		// Any entry left can be drawn: the last room does not always get the largest colour and shape left.
+		bool tmp_color_drawn = false, tmp_shape_drawn = false;
+		for(int i = 0; i < 30; i++){
+			Load(1);
+			Room_Data[] tmp_rooms = Manager.C_Tab_rooms_data;
+			tmp_color_drawn |= tmp_rooms[8].C_Color < tmp_rooms.Skip(5).Max(tmp_r => tmp_r.C_Color);
+			tmp_shape_drawn |= tmp_rooms[8].C_Shape < tmp_rooms.Skip(5).Max(tmp_r => tmp_r.C_Shape);
+		}
+		Assert.True(tmp_color_drawn && tmp_shape_drawn);
 	}
 
 	private static void AssertLayout((int color, int shape)[] p_rooms, int p_blank){
