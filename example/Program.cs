@@ -122,13 +122,18 @@ public static class Host {
 		GameManager tmp_manager = Singleton<GameManager>.Instance;
 		if(tmp_manager == null)
 			return;
-		GameObject tmp_avatar = tmp_manager.c_avatar;
-		bool tmp_controls = tmp_avatar.GetComponent<CharacterController>().enabled && tmp_avatar.GetComponent<MouseLook>().enabled
-			&& tmp_avatar.GetComponent<CharacterMotor>().enabled && tmp_manager.c_main_camera.GetComponent<MouseLook>().enabled;
-		Console.WriteLine("avatar at {0}, controls {1}", tmp_avatar.transform.position, tmp_controls ? "on" : "off");
+		Console.WriteLine("avatar at {0}, controls {1}", tmp_manager.c_avatar.transform.position, ControlsOn() ? "on" : "off");
 		AudioSource tmp_audio = tmp_manager.c_main_camera.GetComponent<AudioSource>();
 		if(tmp_audio.isPlaying)
 			Console.WriteLine("audio playing {0}", tmp_audio.clip.name);
+	}
+
+	// Whether the player can move and look: the avatar's controller, mouse look and motor and the camera's mouse look.
+	public static bool ControlsOn(){
+		GameManager tmp_manager = Singleton<GameManager>.Instance;
+		GameObject tmp_avatar = tmp_manager.c_avatar;
+		return tmp_avatar.GetComponent<CharacterController>().enabled && tmp_avatar.GetComponent<MouseLook>().enabled
+			&& tmp_avatar.GetComponent<CharacterMotor>().enabled && tmp_manager.c_main_camera.GetComponent<MouseLook>().enabled;
 	}
 
 	//=====[Level 0: intro]=====

@@ -68,11 +68,11 @@ namespace UnityEngine {
 
 			foreach(GameObject tmp_mover in tmp_objects){
 				CharacterController tmp_controller = tmp_mover.GetComponent<CharacterController>();
-				if(tmp_controller == null)
+				if(tmp_controller == null || !tmp_controller.enabled)
 					continue;
 				foreach(GameObject tmp_go in tmp_objects){
 					BoxCollider tmp_box = tmp_go.GetComponent<BoxCollider>();
-					if(tmp_box == null || !tmp_box.enabled || !tmp_box.isTrigger || !tmp_controller.enabled)
+					if(tmp_box == null || !tmp_box.enabled || !tmp_box.isTrigger)
 						continue;
 					if(!tmp_box.Contains(tmp_mover.transform.position))
 						c_inside.Remove((tmp_box, tmp_controller));

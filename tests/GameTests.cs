@@ -22,11 +22,6 @@ public class GameTests {
 
 	private static GameObject Avatar { get { return Manager.c_avatar; } }
 
-	private static bool ControlsOn(){
-		return Avatar.GetComponent<CharacterController>().enabled && Avatar.GetComponent<MouseLook>().enabled
-			&& Avatar.GetComponent<CharacterMotor>().enabled && Manager.c_main_camera.GetComponent<MouseLook>().enabled;
-	}
-
 	// What the game prints while p_run runs.
 	private static string Output(Action p_run){
 		TextWriter tmp_console = Console.Out;
@@ -154,9 +149,9 @@ public class GameTests {
 		List<Door> tmp_old_doors = InScene<Door>();
 		Host.StepOnto(Room.C_Door_north_shape);
 		Host.Wait(0.9f);
-		Assert.False(ControlsOn());
+		Assert.False(Host.ControlsOn());
 		Host.Wait(0.2f);
-		Assert.True(ControlsOn());
+		Assert.True(Host.ControlsOn());
 		Host.Wait(1.4f);
 
 		Assert.Equal(1, Room.C_TabID);
@@ -227,7 +222,7 @@ public class GameTests {
 		Avatar.tag = "Untagged";
 		Host.Command("walk north shape");
 		Assert.Equal(4, Room.C_TabID);
-		Assert.True(ControlsOn());
+		Assert.True(Host.ControlsOn());
 		Assert.Equal(8, InScene<Door>().Count);
 	}
 
