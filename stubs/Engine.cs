@@ -136,7 +136,7 @@ namespace UnityEngine {
 			for(Type tmp_type = p_behaviour.GetType(); tmp_type != typeof(MonoBehaviour); tmp_type = tmp_type.BaseType){
 				MethodInfo tmp_method = tmp_type.GetMethod(p_message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, tmp_types, null);
 				if(tmp_method != null){
-					tmp_method.Invoke(p_behaviour, (object[])p_args);
+					tmp_method.Invoke(p_behaviour, p_args);
 					return;
 				}
 			}

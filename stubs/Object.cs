@@ -108,7 +108,7 @@ namespace UnityEngine {
 
 		public Component AddComponent(Type componentType){
 			foreach(RequireComponent tmp_require in componentType.GetCustomAttributes(typeof(RequireComponent), true)){
-				if(!c_components.Exists(tmp_type => tmp_require.c_type.IsInstanceOfType(tmp_type)))
+				if(!c_components.Exists(tmp_c => tmp_require.c_type.IsInstanceOfType(tmp_c)))
 					AddComponent(tmp_require.c_type);
 			}
 			Component tmp_component = (Component)Activator.CreateInstance(componentType);

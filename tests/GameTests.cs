@@ -40,7 +40,7 @@ public class GameTests {
 		return Engine.Objects.Where(tmp_go => tmp_go != null).Select(tmp_go => tmp_go.GetComponent<T>()).Where(tmp_c => tmp_c != null).ToList();
 	}
 
-	//=====[Job 3: new game]=====
+	//=====[New game]=====
 	[Fact]
 	public void NewGameDrawsTheLayoutsLinksTheRoomsAndBuildsTheFirstRoom(){
 		Load(1);
@@ -68,7 +68,7 @@ public class GameTests {
 		Assert.Equal(Enumerable.Range(1, 8), tmp_others.Select(tmp_r => tmp_r.shape).OrderBy(s => s));
 	}
 
-	//=====[Job 1: slides]=====
+	//=====[Slides]=====
 	[Fact]
 	public void EachClickShowsTheNextSlideAndTheClickPastTheLastLoadsTheGame(){
 		Load(0);
@@ -86,14 +86,14 @@ public class GameTests {
 		Load(0);
 		Engine.RemoveLevel(1);
 		Slider tmp_slider = InScene<Slider>().Single();
-		for(int i = 0; i < 3; i++)
+		for(int i = 0; i < tmp_slider.Slides.Length; i++)
 			Host.Command("click");
 		Assert.False(tmp_slider.guiTexture.enabled);
 		Assert.Same(tmp_slider, InScene<Slider>().Single());
 		Assert.Null(Manager);
 	}
 
-	//=====[Job 2: background]=====
+	//=====[Background]=====
 	[Fact]
 	public void TheBackgroundChangesEveryAnimSpeedSecondsAndWrapsToTheFirst(){
 		Load(0);
@@ -115,7 +115,7 @@ public class GameTests {
 		Assert.InRange(tmp_first_change, tmp_animation.animSpeed, tmp_animation.animSpeed + 0.1f);
 	}
 
-	//=====[Job 4: maps]=====
+	//=====[Maps]=====
 	[Fact]
 	public void HoldingMShowsBothMapsFromTheRoomDataAndReleasingItHidesThem(){
 		Load(1);
@@ -140,7 +140,7 @@ public class GameTests {
 		Assert.Equal(Color.white, Manager.GetColorFromID(9));
 	}
 
-	//=====[Job 5: doors]=====
+	//=====[Doors]=====
 	[Fact]
 	public void AShapeDoorSwapsShapesAndAColourDoorSwapsColoursThenTheNextRoomIsBuilt(){
 		Load(1);
@@ -226,7 +226,7 @@ public class GameTests {
 		Assert.Equal(8, InScene<Door>().Count);
 	}
 
-	//=====[Job 6: victory]=====
+	//=====[Victory]=====
 	[Fact]
 	public void TheWinningMoveCheersShowsTheMapMovedAndPlaysTheVictoryClip(){
 		Load(1);
@@ -255,7 +255,7 @@ public class GameTests {
 		Assert.Same(tmp_mesh, Room.GetComponent<MeshFilter>().mesh);
 	}
 
-	//=====[Job 7: fade]=====
+	//=====[Fade]=====
 	[Fact]
 	public void AMoveFadesInToHalfAndOutAndASecondActivateBeforeTheStartOnlyLogs(){
 		Load(1);
@@ -284,7 +284,7 @@ public class GameTests {
 		return new[] { (float)Math.Round(tmp_highest, 3), p_fade.color.a };
 	}
 
-	//=====[Job 8: previews]=====
+	//=====[Previews]=====
 	[Fact]
 	public void EachPreviewIsASmallCopyOfTheNextRoomTurningTwentyDegreesASecond(){
 		Load(1);
